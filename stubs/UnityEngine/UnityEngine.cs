@@ -170,7 +170,7 @@ public static class Engine
     public static List<(MonoBehaviour owner, IEnumerator routine)> coroutines = new();
     public static List<KeyCode> held, pressed;
 
-    // A frame of 1/60 s with these keys held, gone down on it or before.
+    // A frame of 1/60 s with these keys held; down: they went down on it.
     public static void Step(List<KeyCode> keys, bool down)
     {
         (held, pressed, Time.deltaTime) = (keys, down ? keys : new(), Time.timeScale / 60);
