@@ -35,8 +35,7 @@ public class Transform
 public class GameObject
 {
     public string name, tag;
-    public bool activeSelf = true;
-    public bool started;
+    public bool activeSelf = true, started;
     public Transform transform = new();
     public List<Component> components = new();
 
