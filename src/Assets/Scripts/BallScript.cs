@@ -31,10 +31,10 @@ public class BallScript : MonoBehaviour
         yield return new WaitForSeconds(delay);
 
         // Randomize the initial direction (left or right)
-        float m = Random.Range(0, 2) == 0 ? -1 : 1;
+        float direction = Random.Range(0, 2) == 0 ? -1 : 1;
 
         // Random Y direction, but keep X as the primary axis
-        myRigidbody.linearVelocity = new Vector2(m * startMoveSpeed, Random.Range(-startMoveSpeed, startMoveSpeed));
+        myRigidbody.linearVelocity = new Vector2(direction * startMoveSpeed, Random.Range(-startMoveSpeed, startMoveSpeed));
     }
 
     private IEnumerator IncreaseSpeedOverTime()
